@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Short message popup with its own timer driven from Update.
+/// </summary>
+public class MessageUI : UIBase
+{
+    GameTimer gameTimer;
+    Text t;
+    public string Message = string.Empty;
+
+    private void Update()
+    {
+        gameTimer.update(Time.deltaTime);
+    }
+    protected override void OnStart()
+    {
+        base.OnStart();
+        t = bind.GetUI<Text>(0);
+        t.text = Message;
+        // Timer is made in OnStart, so Close before start has nothing to register on.
+        gameTimer = new GameTimer();
+    }
+    public void show(string message)
+    {      
+        t.text = message;  
+    }
+    private static CallBack0.EventHandler bk;
+    public void Close()
+    {
+        // Popup closes half a second after Close is called.
+        gameTimer.register(0.5f, new CallBack0(delegate
+        {
+            Manager.Instance.CloseUI("MessageUI");
+
+        }));
+    }
+}
