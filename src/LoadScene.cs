@@ -54,7 +54,7 @@ public class LoadScene : MonoBehaviour
 
         if (Value != loadingSlider.value)
         {
-            loadingSlider.value = Mathf.Lerp(loadingSlider.value, Value, Time.deltaTime * Manager.Instance.IsLoadSpeed);
+            loadingSlider.value = Mathf.Lerp(loadingSlider.value, Value, Time.deltaTime * loadSpeed);
             // Lerp only approaches its target. Snapping within 0.01 lets the bar reach 1;
             // otherwise 0.995 would stay at 99% and never activate.
             if (Mathf.Abs(loadingSlider.value - Value) < 0.01f)

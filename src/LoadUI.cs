@@ -55,7 +55,6 @@ public class LoadUI : UIBase
                 else
                 {
                     m.IsWin = true;
-                    Manager.Instance.ShowUI<WinUI>("WinUI");
                 }
                 Manager.Instance.CloseUI("LoadUI");
             }

@@ -303,16 +303,16 @@ public class Manager
 
     }
     /// <summary>
-    /// Each label is count, then "*N", then the product, with no separator. For example, 4 rings
-    /// show as "4*28". The score is rings*2 + fish*3 + lives*6 + enemies*5, so 10 rings, 4 fish, 3
+    /// Each label is count, then "*N=", then the product. For example, 4 rings show as "4*2=8".
+    /// The score is rings*2 + fish*3 + lives*6 + enemies*5, so 10 rings, 4 fish, 3
     /// lives and 2 enemies give 20 + 12 + 18 + 10 = 60.
     /// </summary>
     public void ShowScore(Text ringNum, Text fishNum,Text lifeNum, Text enemeyNum, Text ScoreNum)
     {
-        ringNum.text = ring + "*2"+(ring*2);
-        fishNum.text = fish+ "*3" + (fish * 3);
-        lifeNum.text = life + "*6" + (life * 6);
-        enemeyNum.text = EnemyCount+ "*5" + (EnemyCount * 5);
+        ringNum.text = ring + "*2="+(ring*2);
+        fishNum.text = fish+ "*3=" + (fish * 3);
+        lifeNum.text = life + "*6=" + (life * 6);
+        enemeyNum.text = EnemyCount+ "*5=" + (EnemyCount * 5);
         Score = ring * 2+fish*3+life*6+ EnemyCount * 5;
         ScoreNum.text = Score.ToString();
     }//显示结算界面
@@ -643,7 +643,7 @@ public class Manager
 
     public void isReadInterstitial()
     {
-        bool b = ATRewardedVideo.Instance.hasAdReady(mPlacementId_interstitial_all);
+        bool b = ATInterstitialAd.Instance.hasInterstitialAdReady(mPlacementId_interstitial_all);
         Debug.Log("Developer isReady video...." + b);
     }
     /// <summary>

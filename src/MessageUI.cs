@@ -14,13 +14,16 @@ public class MessageUI : UIBase
     {
         gameTimer.update(Time.deltaTime);
     }
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+        t = bind.GetUI<Text>(0);
+        gameTimer = new GameTimer();
+    }
     protected override void OnStart()
     {
         base.OnStart();
-        t = bind.GetUI<Text>(0);
         t.text = Message;
-        // Timer is made in OnStart, so Close before start has nothing to register on.
-        gameTimer = new GameTimer();
     }
     public void show(string message)
     {      

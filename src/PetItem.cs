@@ -31,6 +31,7 @@ public class PetItem : MonoBehaviour
         // line throws.
         type = petData.type;
         m.SetImg(GetComponent<Image>(), Manager.PetPath, m.appendString(petData.ImagPath, "0"));
+        Refresh();
     }
     public void Init(PetData data)
     {
