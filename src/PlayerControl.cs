@@ -73,6 +73,14 @@ public class PlayerControl : MonoBehaviour
         rb.gravityScale = 0;
         sa = GetComponent<SpriteAnimator>();
         Petsa = affter.GetComponent<SpriteAnimator>();
+        ShowPet();
+    }
+    /// <summary>
+    /// Shows the pet chosen on the home screen (Manager.isPet) beside the cat, or hides it; StartUI
+    /// calls it again when play starts.
+    /// </summary>
+    public void ShowPet()
+    {
         //判定是否显示在UI界面中
         if (!m.isPet)
         {
@@ -85,6 +93,7 @@ public class PlayerControl : MonoBehaviour
         // Taken after the scale above is set, so with no pet selected this is 0 and the facing
         // flips keep the pet hidden.
         _PetX = affter.localScale.x;
+        Petsa.Frames = m.petImgArr;
     }
     // Start is called before the first frame update
     void Start()

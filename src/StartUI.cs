@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Home screen. Wakes before the player starts: loads the cards, the saved pets (else the Pet
 /// table) and the role, refreshes the daily egg tries and lists one PetItem per pet. Its start
-/// button starts level 1 as GameControl's retry branch starts a level.
+/// button starts level 1 as GameControl's retry branch starts a level, with the pet chosen.
 /// </summary>
 public class StartUI : UIBase
 {
@@ -41,5 +41,6 @@ public class StartUI : UIBase
         m.ShowUI<LoadUI>("LoadUI");
         m.CloseUI("StartUI");
         GameObject.FindGameObjectWithTag("Canvas").transform.Find("MainUI").localScale = Vector3.one;
+        m.player.GetComponent<PlayerControl>().ShowPet();
     }
 }

@@ -11,23 +11,23 @@ static class Play
 {
     public static StringWriter Log;
 
-    /// <summary>A new process: no objects, settings, singletons or saves; then the host starts.</summary>
-    public static void Boot()
+    /// <summary>A new process: no objects, settings or singletons, and no saves unless kept; then the host starts.</summary>
+    public static void Boot(bool keepSaves = false)
     {
         Engine.Reset();
         Engine.Seed(7);
         foreach (Type t in new[] { typeof(Manager), typeof(ObjectPool), typeof(EventManager), typeof(SaveManager) })
             t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Manager.isEnding = false;
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
+        if (!keepSaves) Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
         Console.SetOut(Log = new StringWriter());
         Host.Start();
     }
 
     /// <summary>The game scene on the home screen.</summary>
-    public static Manager Home()
+    public static Manager Home(bool keepSaves = false)
     {
-        Boot();
+        Boot(keepSaves);
         Run("frames 400");
         return Manager.Instance;
     }
@@ -50,6 +50,8 @@ static class Play
     public static GameObject Find(string name) { return Engine.Find(name); }
 
     public static Vector3 At(string name) { return Engine.Find(name).transform.position; }
+
+    public static string Text(string name) { return Engine.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
 
     /// <summary>Puts the player at x on level 1's ground and lets it settle.</summary>
     public static PlayerControl Stand(float x, float y = -2.7f)

@@ -104,8 +104,9 @@ namespace UnityEngine
     public static class Application
     {
         public static string unityVersion { get { return "stand-in"; } }
-        /// <summary>The host may point it elsewhere.</summary>
-        public static string persistentDataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "save");
+        static string dataPath = System.IO.Path.Combine(AppContext.BaseDirectory, "save");
+        /// <summary>Made when first asked; the host may point it elsewhere.</summary>
+        public static string persistentDataPath { get { System.IO.Directory.CreateDirectory(dataPath); return dataPath; } set { dataPath = value; } }
     }
 
     public static class Debug
