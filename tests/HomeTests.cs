@@ -8,6 +8,19 @@ public class HomeTests
     static bool Open(string screen) { return Host.State().Contains(screen); }
 
     [Fact]
+    public void TheGameOpensOnTheHomeScreen_StartBtnPlaysLevel1()
+    {
+        Play.Boot();
+        Assert.Equal("scene Game (loading bar 100%)", Play.Run("frames 400"));
+        Assert.EndsWith("stop=True open=StartUI", Host.State());
+        Assert.Equal("0", Play.Text("TopUI/Bells"));
+        Play.Run("click StartBtn", "frames 200");
+        Assert.Equal("level=1 life=3 fish=0 ring=0 bells=0 enemies=0 player=(-7.00,-2.70) stop=False open=", Host.State());
+        Assert.Equal(1, Manager.Instance.player.transform.localScale.x);
+        Assert.Equal(1, Play.Find("MainUI").transform.localScale.x);
+    }
+
+    [Fact]
     public void AnEggTakes15BellsAndATry_WithoutBellsOrTriesAnAdDrawsIt()
     {
         Manager m = Play.Home();
