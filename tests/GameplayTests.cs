@@ -34,7 +34,7 @@ public class GameplayTests
         Play.Level1();
         Play.Stand(-4f);
         Play.Run("down JumpUI", "frames 30");
-        Assert.True(Y() > -1.6f);
+        Assert.InRange(Y(), -1.6f, -1.3f);           // held, yet no second jump in the air
         Play.Run("up JumpUI", "frames 60");
         Assert.Equal(-2.7f, Y(), 2);                 // landed
         Play.Stand(0.5f);                            // under the low bridge
@@ -173,13 +173,13 @@ public class GameplayTests
     public void EnemiesPatrolShootAndJumpByTheirLevel()
     {
         Play.Level1();
-        Transform lv1 = Play.Find("Enemy1").transform, lv3 = Play.Find("Enemy3").transform;
+        Transform lv1 = Play.Find("Enemy1").transform, lv3 = Play.Find("Enemy3").transform, lv6 = Play.Find("Enemy6").transform;
         Enemy lv4 = Play.Find("Enemy4").GetComponent<Enemy>(), lv5 = Play.Find("Enemy5").GetComponent<Enemy>();
         lv1.position = new Vector3(18.3f, -2.75f, 0);
         lv1.localScale = new Vector3(-1, 1, 1);
         Play.Run("frames 1");
         Assert.Equal(1, lv1.localScale.x);           // turned at the post
-        float minX = 99, maxX = -99, top3 = -9;
+        float minX = 99, maxX = -99, top3 = -9, top6 = -9;
         int turns = 0;
         bool landed = false;
         for (int i = 1; i < 900; i++)
@@ -190,6 +190,7 @@ public class GameplayTests
             minX = System.Math.Min(minX, lv1.position.x);
             maxX = System.Math.Max(maxX, lv1.position.x);
             top3 = System.Math.Max(top3, lv3.position.y);
+            top6 = System.Math.Max(top6, lv6.position.y);
             landed |= top3 > -2.5f && lv3.position.y < -2.74f;
             if (i == 260)
             {
@@ -204,7 +205,7 @@ public class GameplayTests
             }
         }
         Assert.True(minX >= 18.3f && maxX <= 21.7f && turns >= 2);
-        Assert.True(landed);
+        Assert.True(landed && top6 > -2.5f);
     }
 
     [Fact]

@@ -109,7 +109,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public bool CompareTag(string t) { return gameObject.tag == t; }
@@ -152,8 +151,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTf; } set { SetParent(value); } }
         public Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public Vector3 up { get { return Vector3.up; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 lossyScale { get { return parentTf == null ? localScale : Vector3.Scale(parentTf.lossyScale, localScale); } }
 
