@@ -122,8 +122,9 @@ namespace UnityEngine
                 rb.velocity.y -= gravity * rb.gravityScale * dt;
                 if (freezeX) rb.velocity.x = 0;
                 if (freezeY) rb.velocity.y = 0;
+                Collider2D mine = null;
                 Box? own = null;
-                foreach (Component c in rb.gameObject.components) if (c is Collider2D col && !col.isTrigger && col.box is Box b) { own = b; break; }
+                foreach (Component c in rb.gameObject.components) if (c is Collider2D col && !col.isTrigger && col.box is Box b) { mine = col; own = b; break; }
                 HashSet<Collider2D> touching = new HashSet<Collider2D>();
                 float dx = rb.velocity.x * dt, dy = rb.velocity.y * dt;
                 if (own is Box box)
@@ -131,18 +132,16 @@ namespace UnityEngine
                     List<(Collider2D, Box)> solids = new List<(Collider2D, Box)>();
                     foreach (var (c, b) in Colliders(-1))
                         if (!c.isTrigger && !IsWithin(c.transform, rb.transform) && !box.Overlaps(b, Margin)) solids.Add((c, b));
+                    float wantedX = dx, wantedY = dy;
                     dx = Sweep(box, dx, true, solids, touching);
-                    if (dx != rb.velocity.x * dt) rb.velocity.x = 0;
-                    box = box.Moved(dx, 0);
-                    float wanted = dy;
-                    dy = Sweep(box, dy, false, solids, touching);
-                    if (dy != wanted) rb.velocity = wanted < 0 ? Vector2.zero : new Vector2(rb.velocity.x, 0);
+                    if (dx != wantedX) rb.velocity.x = 0;
+                    dy = Sweep(box.Moved(dx, 0), dy, false, solids, touching);
+                    if (dy != wantedY) rb.velocity = wantedY < 0 ? Vector2.zero : new Vector2(rb.velocity.x, 0);
                 }
                 rb.transform.position += new Vector3(dx, dy, 0);
                 foreach (Collider2D other in touching)
                 {
                     if (rb.contacts.Contains(other)) continue;
-                    Collider2D mine = rb.GetComponent<Collider2D>();
                     Engine.Send(rb.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other });
                     Engine.Send(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = mine });
                 }
