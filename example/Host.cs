@@ -43,6 +43,10 @@ public static class Host
                 case "axis": Engine.SetAxis("Horizontal", float.Parse(w[1], CultureInfo.InvariantCulture)); return null;
                 case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1])); return null;
                 case "state": return State();
+                case "text":
+                    Text text = Target(w[1]).GetComponent<Text>();
+                    if ((object)text == null) throw new ArgumentException("no Text on " + w[1]);
+                    return text.text ?? "";
                 case "click":
                 case "down":
                 case "up":

@@ -51,7 +51,7 @@ static class Play
 
     public static Vector3 At(string name) { return Engine.Find(name).transform.position; }
 
-    public static string Text(string name) { return Engine.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+    public static string Text(string name) { return Host.Run("text " + name); }
 
     /// <summary>Puts the player at x on level 1's ground and lets it settle.</summary>
     public static PlayerControl Stand(float x, float y = -2.7f)
