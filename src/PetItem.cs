@@ -47,7 +47,7 @@ public class PetItem : MonoBehaviour
         }
         // Shows collected over needed fragments, e.g. 3 and 10 give "3/10". Needs bg and num from
         // Start.
-        num.text = m.appendString(m.appendString(petData.debris.ToString(), "/"), petData.debrisNum.ToString());
+        num.text = m.appendString(m.appendString(petData.debrisNum.ToString(), "/"), petData.debris.ToString());
 
     }
     private void OnBtn(GameObject obj, UnityEngine.EventSystems.PointerEventData data)

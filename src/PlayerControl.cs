@@ -358,9 +358,9 @@ public class PlayerControl : MonoBehaviour
         {
             print( "踩到陷阱,生成墓碑,并且减一生命");
             m.isDie = true;
+            ObjectPool.Instance.GetObj("Die",player.position,m.lvObj);
             Die();
             print( m.lvObj.name);
-            ObjectPool.Instance.GetObj("Die",player.position,m.lvObj);
         }
         // Die and TrapGround layers count as standing ground. The Trap layer alone does not.
         if (trans != null || trans2 != null || (trans3 != null))

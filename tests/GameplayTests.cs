@@ -86,7 +86,8 @@ public class GameplayTests
         Assert.Equal(2, m.Life);
         Assert.Equal(Vector3.zero, Play.Find("Heart3").transform.localScale);
         Assert.Equal(-7f, X(), 2);
-        Assert.Equal(what == "Trap layer", Play.Find("Die") != null);
+        if (what == "Trap layer") Assert.Equal(x, Play.At("Die").x, 1);   // the tombstone stands where the cat died
+        else Assert.Null(Play.Find("Die"));
     }
 
     [Fact]

@@ -56,13 +56,13 @@ public class HomeTests
         m.RingSum = 30;
         m.card = m.cardList.cardList[1];                  // what PlayEgg hands on, here the dog's fragment
         m.ShowUI<CardUI>("CardUI");
-        Play.Run("frames 2");
-        Assert.Equal("0", Play.Text("CardUI/Count"));
-        Assert.Equal("dog0", Play.Find("CardUI/Icon").GetComponent<Image>().sprite.name);
-        Play.Run("click AddBtn", "frames 1");
+        Play.Run("click AddBtn", "frames 1");             // kept in the frame CardUI opened
         Assert.Empty(Engine.Errors);
         Assert.False(Open("CardUI"));
         Assert.Equal(1, m.petList.petList[1].debrisNum);
+        m.ShowUI<CardUI>("CardUI");
+        Assert.Equal("1", Play.Text("CardUI/Count"));
+        Assert.Equal("dog0", Play.Find("CardUI/Icon").GetComponent<Image>().sprite.name);
         m.card = m.cardList.cardList[6];
         m.ShowUI<CardUI>("CardUI");
         Play.Run("click AddBtn");
@@ -74,6 +74,7 @@ public class HomeTests
         Assert.Equal("33", Play.Text("TopUI/Bells"));
         Assert.Equal(0, PlayerPrefs.GetInt("MedicineCount"));
         Assert.Equal(1, Play.Home(keepSaves: true).petList.petList[1].debrisNum);   // read back on the next start
+        Assert.Equal("0/10", Play.Text("Bird/Text"));
     }
 
     [Fact]
@@ -104,7 +105,7 @@ public class HomeTests
     {
         Manager m = Play.Home();
         Play.Run("frames 1");
-        Assert.Equal("10/0", Play.Text("Bat/Text"));
+        Assert.Equal("0/10", Play.Text("Bat/Text"));
         Assert.NotEqual(Play.Find("Bird/Btn").GetComponent<Image>().color.r, Play.Find("Bat/Btn").GetComponent<Image>().color.r);
         Play.Run("click Bat/Text", "frames 1");
         Assert.Equal("未解锁", Play.Text("MessageUI/Text"));
