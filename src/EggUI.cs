@@ -34,7 +34,7 @@ public class EggUI:UIBase
    {
         Manager.Instance.loadInterstitialAd();
         // With fewer than 15 bells an ad screen opens, yet a try is still used up if any remain;
-        // no draw happens here.
+        // the draw comes when the ad ends.
         if (Manager.Instance.RingSum < 15)
         {
             Manager.Instance.ShowUI<SeeUI>("SeeUI",null);
@@ -49,6 +49,7 @@ public class EggUI:UIBase
             {
                 count--;
                 PlayerPrefs.SetInt("EggNum", count);
+                restText();
             }
         }
         else {
@@ -58,12 +59,6 @@ public class EggUI:UIBase
                 see = Manager.Instance.GetUI<SeeUI>("SeeUI");
                 see.type = advType.Inter;
                 Message.text = "观看广告抽一次";
-                // Here RingSum is at least 15 already, so this branch always takes 15 bells
-                // without drawing.
-                if (Manager.Instance.RingSum < 15)
-                    return;
-                else
-                Manager.Instance.RingSum -= 15;
             }
             else {
                 Message.text = "15个铃铛抽一次";

@@ -67,6 +67,7 @@ public class Enemy : MonoBehaviour
         pool = ObjectPool.Instance;
 
         //随机朝向
+        scale = transform.localScale;
         int a = Random.Range(0, 2);
         if (a == 0)
         {
@@ -76,6 +77,7 @@ public class Enemy : MonoBehaviour
         {
             scale.x = 1;
         }
+        transform.localScale = scale;
     }
     private Manager m;
     /// <summary>
@@ -281,6 +283,7 @@ public class Enemy : MonoBehaviour
                 if (!hits01[i].CompareTag("check")) 
                 {
                     Flip();
+                    return;
                 }
             }
             

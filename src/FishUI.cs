@@ -34,8 +34,8 @@ public class FishUI : UIBase
             }
             else if(m.Fish<count)
             {
-                // Icon at index Fish is the last shown one when count is Fish + 1.
-                t = bind.GetUI<RectTransform>(m.Fish);
+                // Hides the last shown icon.
+                t = bind.GetUI<RectTransform>(count - 1);
                 t.localScale = Vector2.zero;
                 count--;
                 print(count);

@@ -19,6 +19,7 @@ public class FoodUI : DragBaseUI
     public override void OnPointerDown(PointerEventData eventData)
     {  
         base.OnPointerDown(eventData);
+        isUI = false;
         // Copy takes this item's size and sprite so it looks like the one pressed.
         _rectTransform.sizeDelta = GetComponent<RectTransform>().sizeDelta;   
         _rectTransform.localScale = Vector2.one;     

@@ -32,7 +32,7 @@ public class LifeUI : UIBase
             }
             else if(m.Life<count)
             {
-                t = bind.GetUI<RectTransform>(m.Life);
+                t = bind.GetUI<RectTransform>(count - 1);
                 t.localScale = Vector2.zero;
                 count--;
             }

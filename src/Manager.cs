@@ -541,10 +541,10 @@ public class Manager
 
         //Init the sdk 
         //Note: replace YOUR_APPID and YOUR_APPKEY with your own Appid 、 AppKey 
+        ATSDKAPI.initSDK("YOUR_APPID", "YOUR_APPKEY", new InitListener());
+
         loadVideo();
         loadInterstitialAd();
-
-        ATSDKAPI.initSDK("YOUR_APPID", "YOUR_APPKEY", new InitListener());
 
     }
 

@@ -209,9 +209,9 @@ public class PlayerControl : MonoBehaviour
         // Recorded after this frame's Update, so next frame's IsDown and IsUp compare against
         // where the player ended this frame.
         lastPosY = transform.position.y;
-        // The first frame of a jump that is neither rising nor falling marks the top of the jump.
+        // The first frame of a jump that has stopped rising marks the top of the jump.
         // Down clears isMax again.
-        if (!isDown && !isup && isJump && !isMax)
+        if (!isup && isJump && !isMax && rb.velocity.y <= 0)
         {
             isMax = true;
             print("停留在最高点");
@@ -456,6 +456,7 @@ public class PlayerControl : MonoBehaviour
                 {
                     m.isDie = true;
                     Die();
+                    break;
                 }
                 else if (coll[i].CompareTag("Enemy") && isGround)
                 {
@@ -464,6 +465,7 @@ public class PlayerControl : MonoBehaviour
                         print("失败");
                         m.isDie = true;
                         Die();
+                        break;
                     }
 
                 }
@@ -480,6 +482,7 @@ public class PlayerControl : MonoBehaviour
                 {
                     m.isDie = true;
                     Die();
+                    break;
                 }
                 
                 else if (coll[i].CompareTag("Trap"))
@@ -487,6 +490,7 @@ public class PlayerControl : MonoBehaviour
                     m.isDie = true;
 
                     Die();
+                    break;
                 }
                 else if (coll[i].CompareTag("Bridge"))
                 {
@@ -684,18 +688,15 @@ public class PlayerControl : MonoBehaviour
         {
             GoWallR = CheckR();
             pSprite.flipX = true;
-            // Returning here also skips the jump, landing and attack checks below for this frame.
-            if (GoWallR)
-                return;
-            Move(H);
+            if (!GoWallR)
+                Move(H);
         }
         else if (H < 0)
         {
             pSprite.flipX = false;
             GoWallL = CheckL();
-            if (GoWallL)
-                return;
-            Move(H);
+            if (!GoWallL)
+                Move(H);
         }
 
         isGroundUp = IsGround_01();
@@ -710,7 +711,7 @@ public class PlayerControl : MonoBehaviour
             Down();
         }
 
-        if(Input.GetKeyDown(KeyCode.S))
+        if(Input.GetKeyDown(KeyCode.S) && m.Fish > 0)
         {
             this.Attack();
         }

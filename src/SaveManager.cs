@@ -24,7 +24,7 @@ public class SaveManager
     //保存
     public void SaveData<T>(string path, T date) where T : class
     {
-        using (FileStream fslm = new FileStream(Application.persistentDataPath + "/" + path + ".txt",FileMode.OpenOrCreate ))
+        using (FileStream fslm = new FileStream(Application.persistentDataPath + "/" + path + ".txt",FileMode.Create ))
         {
             //序列化 
             BinaryFormatter bf = new BinaryFormatter();

@@ -15,7 +15,7 @@ public class TimeTool
     {
         // Midnight at the start of tomorrow in local time, e.g. any time on the 5th gives the 6th
         // at 00:00:00.
-        DateTime d = new DateTime(DateTime.Now.AddDays(1d).Year, DateTime.Now.AddDays(1d).Month, DateTime.Now.AddDays(1d).Day,0,0,0);
+        DateTime d = DateTime.Now.AddDays(1d).Date;
         return d;
     }
 

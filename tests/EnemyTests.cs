@@ -15,4 +15,20 @@ public class EnemyTests
         Assert.NotEqual(x, enemy.transform.position.x);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void EnemiesFaceAtRandomAndJumpTheWayTheyFace()
+    {
+        Play.Level1();
+        var facings = new System.Collections.Generic.List<float>();
+        for (int i = 1; i <= 6; i++)
+        {
+            Enemy enemy = Play.Find("Enemy" + i).GetComponent<Enemy>();
+            facings.Add(enemy.IsRight);
+            enemy.Junp(4);
+            Assert.Equal(enemy.IsRight, Mathf.Sign(enemy.body.velocity.x));
+        }
+        Assert.Contains(-1f, facings);
+        Assert.Contains(1f, facings);
+    }
 }

@@ -20,6 +20,8 @@ public class GameplayTests
         Assert.False(Cat().flipX);
         Assert.True(Manager.Instance.isKey);
         Assert.InRange(X(), -9.2f, -9.1f);          // the left wall
+        Play.Run("down JumpUI", "frames 10", "up JumpUI");
+        Assert.True(Y() > -2.3f);                    // a jump while pushing into it
         Play.Run("axis 0", "drag Joystick 250 120", "frames 150");
         Assert.True(X() > -5.5f);                    // through the door once the key is held
         Play.Run("drop Joystick", "frames 10");
@@ -56,6 +58,8 @@ public class GameplayTests
         Play.Stand(-4.3f);
         Assert.Equal(1, m.Fish);
         Assert.Equal(1, Play.Find("FishIcon1").transform.localScale.x);
+        m.Fish = 2; m.Fish = 3; m.Fish = 1; m.Fish = 1;   // down by two, refreshed twice
+        Assert.Equal(new[] { 1f, 0f, 0f }, System.Array.ConvertAll(new[] { "FishIcon1", "FishIcon2", "FishIcon3" }, n => Play.Find(n).transform.localScale.x));
         Play.Stand(-3.6f);
         Assert.Equal(3, m.Life);                     // never above 3
         Play.Stand(-2.9f);

@@ -33,8 +33,8 @@ public class HomeTests
         for (int i = 0; i < 4; i++) Play.Run("click EggUI/PlayBtn");
         Assert.Equal(25, m.RingSum);
         CardData before = m.card;
-        Play.Run("click EggUI/PlayBtn", "frames 2");      // no tries left: an ad, and 15 bells
-        Assert.Equal(10, m.RingSum);
+        Play.Run("click EggUI/PlayBtn", "frames 2");      // no tries left: an ad, and no bells
+        Assert.Equal(25, m.RingSum);
         Assert.True(Open("SeeUI"));
         Play.Run("click WatchBtn", "frames 2");
         Assert.False(Open("SeeUI"));
@@ -133,6 +133,8 @@ public class HomeTests
         Play.Run("up Food");
         Assert.Equal(0, copy.localScale.x);
         Assert.Contains("到了主角范围,并且食物-1", Play.Log.ToString());
+        Play.Run("down Food", "up Food");                 // pressed and let go without a drag: nothing
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Play.Log.ToString(), "食物-1"));
         Play.Run("down Medicine", "drag Medicine 100 100");
         Assert.Equal(1, copy.localScale.x);
         Play.Run("up Medicine");

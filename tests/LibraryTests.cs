@@ -140,7 +140,9 @@ public class LibraryTests
         Play.Boot();
         Manager m = Manager.Instance;
         m.initSDK();
-        Assert.Contains("Developer Develop callback SDK initSuccess", Play.Log.ToString());
+        string log = Play.Log.ToString();
+        int init = log.IndexOf("Developer Develop callback SDK initSuccess");
+        Assert.True(init >= 0 && init < log.IndexOf("onRewardedVideoAdLoaded") && init < log.IndexOf("onInterstitialAdLoad"));   // up before the loads
         m.isReady();
         Assert.Equal("Developer isReady video....True", LastLine());
         m.showVideo();
