@@ -27,16 +27,16 @@ public class EventManager
         }
     }
 
-    public void AddEvent(string eventName,Action<object> sayHi)
+    public void AddEvent(string eventName,Action<object> action)
     {
         if (eventDic.ContainsKey(eventName))
         {
             // Handlers chain, so adding the same one twice makes it run twice per post.
-            eventDic[eventName] += sayHi;
+            eventDic[eventName] += action;
         }
         else
         {
-            eventDic.Add(eventName,sayHi);
+            eventDic.Add(eventName,action);
         }
     }
 
@@ -48,11 +48,11 @@ public class EventManager
             eventDic[eventName](arg);
         }
     }
-    public void RemoveEvent(string eventName, Action<object> sayHi)
+    public void RemoveEvent(string eventName, Action<object> action)
     {
         if (eventDic.ContainsKey(eventName))
         {
-            eventDic[eventName] -= sayHi;
+            eventDic[eventName] -= action;
             // Entry dropped once its last handler is removed, so later posts find nothing.
             if (eventDic[eventName]==null)
             {

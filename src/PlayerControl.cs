@@ -381,7 +381,7 @@ public class PlayerControl : MonoBehaviour
         return false;
     }
     //是否踩到桥面
-    public bool IsGround_01()
+    public bool IsGroundUp()
     {
         // Looks for a bridge above the head. While rising, the bridge becomes a trigger so the
         // player passes up through it. c keeps it so it can be made solid later.
@@ -512,12 +512,12 @@ public class PlayerControl : MonoBehaviour
     //检查左方是否存在墙壁
     private bool CheckL()
     {
-        var h = 0.15f;
-        var w = 0.04f;
+        var w = 0.15f;
+        var h = 0.04f;
         GoWallR = false;
         // A 0.15 by 0.04 box at the side point. Doors block only until the key is picked up.
-        Collider2D[] L_coll = Physics2D.OverlapBoxAll((Vector2)Lpoint.position, new Vector2(h, w), 0, 1 << LayerMask.NameToLayer("Ground"));
-        Draw((Vector2)Lpoint.position, h, w);
+        Collider2D[] L_coll = Physics2D.OverlapBoxAll((Vector2)Lpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
+        Draw((Vector2)Lpoint.position, w, h);
 
         if (L_coll.Length > 0)
         {
@@ -534,17 +534,17 @@ public class PlayerControl : MonoBehaviour
     //检查右方是否存在墙壁
     private bool CheckR()
     {
-        var h = 0.15f;
-        var w = 0.04f;
+        var w = 0.15f;
+        var h = 0.04f;
         GoWallL = false;
-        Collider2D[] L_coll = Physics2D.OverlapBoxAll((Vector2)Rpoint.position, new Vector2(h, w), 0, 1 << LayerMask.NameToLayer("Ground"));
-        Draw((Vector2)Rpoint.position, h, w);
+        Collider2D[] R_coll = Physics2D.OverlapBoxAll((Vector2)Rpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
+        Draw((Vector2)Rpoint.position, w, h);
 
-        if (L_coll.Length > 0)
+        if (R_coll.Length > 0)
         {
-            for (int i = 0; i < L_coll.Length; i++)
+            for (int i = 0; i < R_coll.Length; i++)
             {
-                if (L_coll[i].CompareTag("Ground") || (L_coll[i].CompareTag("Door") && !m.isKey))
+                if (R_coll[i].CompareTag("Ground") || (R_coll[i].CompareTag("Door") && !m.isKey))
                 {
                     return true;
                 }
@@ -699,7 +699,7 @@ public class PlayerControl : MonoBehaviour
                 Move(H);
         }
 
-        isGroundUp = IsGround_01();
+        isGroundUp = IsGroundUp();
 
         if (jump.isJump)
         {

@@ -22,13 +22,13 @@ public class SaveManager
     }
 
     //保存
-    public void SaveData<T>(string path, T date) where T : class
+    public void SaveData<T>(string path, T data) where T : class
     {
         using (FileStream fslm = new FileStream(Application.persistentDataPath + "/" + path + ".txt",FileMode.Create ))
         {
             //序列化 
             BinaryFormatter bf = new BinaryFormatter();
-            bf.Serialize(fslm, date);
+            bf.Serialize(fslm, data);
         }
     }
 
