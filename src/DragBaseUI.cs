@@ -19,7 +19,7 @@ public class DragBaseUI: UIBase,IDragHandler,IBeginDragHandler,IEndDragHandler,I
         // anchoredPosition.
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(transform.parent as RectTransform, eventData.position, eventData.pressEventCamera, out Vector2 mousePos))
         {
-            offset = (transform).GetComponent<RectTransform>().anchoredPosition - mousePos;
+            offset = transform.GetComponent<RectTransform>().anchoredPosition - mousePos;
         }
     }
     

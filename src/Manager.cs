@@ -345,8 +345,7 @@ public class Manager
     /// </summary>
     public void PlaySource(int SourceIndex, int Clipindex)
     {
-        AudioSource s = new AudioSource();
-        s = sourceArr[SourceIndex];
+        AudioSource s = sourceArr[SourceIndex];
         s.clip = null;
         s.clip = clipArr[Clipindex];
         s.Play();
@@ -443,8 +442,7 @@ public class Manager
     /// <returns></returns>
     public int RandomNum(int _min, int _max)
     {
-        int p = UnityEngine.Random.Range(_min, _max);
-        return p;
+        return UnityEngine.Random.Range(_min, _max);
     }
     /// <summary>
     /// UI 界面

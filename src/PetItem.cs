@@ -17,7 +17,6 @@ public class PetItem : MonoBehaviour
     void Start()
     {
         m = Manager.Instance;
-        c = new Color();
         //为了修改色块的颜色,这是色块解锁后的颜色
         ColorUtility.TryParseHtmlString("#79FF98", out c);
         //获取色块

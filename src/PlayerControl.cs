@@ -516,8 +516,8 @@ public class PlayerControl : MonoBehaviour
         var h = 0.04f;
         GoWallR = false;
         // A 0.15 by 0.04 box at the side point. Doors block only until the key is picked up.
-        Collider2D[] L_coll = Physics2D.OverlapBoxAll((Vector2)Lpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
-        Draw((Vector2)Lpoint.position, w, h);
+        Collider2D[] L_coll = Physics2D.OverlapBoxAll(Lpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
+        Draw(Lpoint.position, w, h);
 
         if (L_coll.Length > 0)
         {
@@ -537,8 +537,8 @@ public class PlayerControl : MonoBehaviour
         var w = 0.15f;
         var h = 0.04f;
         GoWallL = false;
-        Collider2D[] R_coll = Physics2D.OverlapBoxAll((Vector2)Rpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
-        Draw((Vector2)Rpoint.position, w, h);
+        Collider2D[] R_coll = Physics2D.OverlapBoxAll(Rpoint.position, new Vector2(w, h), 0, 1 << LayerMask.NameToLayer("Ground"));
+        Draw(Rpoint.position, w, h);
 
         if (R_coll.Length > 0)
         {

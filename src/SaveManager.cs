@@ -43,7 +43,7 @@ public class SaveManager
         using (FileStream fslm = new FileStream(Application.persistentDataPath + "/" + path+ ".txt", FileMode.OpenOrCreate))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            return bf.Deserialize(fslm) as T; ;
+            return bf.Deserialize(fslm) as T;
 
         }
     }

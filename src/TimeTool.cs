@@ -15,8 +15,7 @@ public class TimeTool
     {
         // Midnight at the start of tomorrow in local time, e.g. any time on the 5th gives the 6th
         // at 00:00:00.
-        DateTime d = DateTime.Now.AddDays(1d).Date;
-        return d;
+        return DateTime.Now.AddDays(1d).Date;
     }
 
     /// <summary>
@@ -24,8 +23,7 @@ public class TimeTool
     /// </summary>
     public static DateTime GetNowTime()
     {
-        DateTime tBegin = DateTime.Now;
-        return tBegin;
+        return DateTime.Now;
     }
 
     /// <summary>
